@@ -1,0 +1,13 @@
+using GALREVAN.Framework.ServiceClient.Configs;
+using Microsoft.Extensions.Configuration;
+using GALREVAN.Framework.Configuration;
+
+namespace GALREVAN.BaseContact.Client
+{
+    public class BaseContactServiceSettings : BaseServiceSettings
+    {
+        public BaseContactServiceSettings()
+        {
+        }
+    }
+}
