@@ -2,7 +2,7 @@ using GALREVAN.Framework.ServiceClient.Configs;
 
 namespace GALREVAN.BaseContact.Client.Configs
 {
-    public class BaseContactServiceSettings : BaseServiceSettings
+    public partial class BaseContactServiceSettings : BaseServiceSettings
     {
 
         public BaseContactServiceSettings(): base()

@@ -1,0 +1,6 @@
+namespace GALREVAN.BaseContact.Client
+{
+    public interface IBasePartnerClient
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace GALREVAN.Framework.ApiUtils.Responses
+{
+    public class ResponseBase
+    {
+        public int Code { get; set; }
+        public string Message { get; set; }
+    }
+}

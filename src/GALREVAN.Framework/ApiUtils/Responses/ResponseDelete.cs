@@ -1,0 +1,6 @@
+namespace GALREVAN.Framework.ApiUtils.Responses
+{
+    public class ResponseDelete : ResponseBase
+    {
+    }
+}

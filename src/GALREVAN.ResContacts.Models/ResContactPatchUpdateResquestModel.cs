@@ -1,0 +1,13 @@
+using System;
+
+namespace GALREVAN.ResContacts.Models
+{
+    // Name, Email or Phone left null is left as it is.
+    public class ResContactPatchUpdateResquestModel
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public string Email { get; set; }
+        public string Phone { get; set; }
+    }
+}
