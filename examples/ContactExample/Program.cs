@@ -8,7 +8,7 @@ using System.Linq;
 
 if (args.Length < 2)
 {
-    Console.Error.WriteLine("usage: <applicationId> list [text] | find <id> | create <json> | update <id> <json> | patch <json> | delete <id> | delete-many <id,id,...>");
+    Console.Error.WriteLine("usage: <applicationId> <command>, as README.md shows");
     return 1;
 }
 

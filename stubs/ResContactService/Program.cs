@@ -1,12 +1,10 @@
-// Stand-in for the res-contact REST service, for trying and testing the client here.
-// It keeps contacts in memory, one store per X-ApplicationId, and checks no Authorization.
+// Stand-in for the res-contact REST service: contacts in memory, one store per X-ApplicationId; checks no Authorization.
 using GALREVAN.Framework.ApiUtils.Responses;
 using GALREVAN.ResContacts.Models;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 
@@ -19,16 +17,9 @@ app.MapGet("/v1/res-contact", (HttpRequest request, string filter) =>
     var text = query.FullTextSearch ?? "";
     var found = Store(request).Values
         .Where(c => new[] { c.Name, c.Email, c.Phone }.Any(v => v != null && v.Contains(text, StringComparison.OrdinalIgnoreCase)))
-        .OrderBy(c => c.Name).ThenBy(c => c.Id).ToList();
-    return Reply(new ResponsePagination<ResContactResponseModel>
-    {
-        Code = 200,
-        Message = "OK",
-        Data = found.Skip((query.Page - 1) * query.Size).Take(query.Size).ToList(),
-        Page = query.Page,
-        Size = query.Size,
-        TotalCount = found.Count
-    });
+        .OrderBy(c => c.Name).ToList();
+    var data = found.Skip((query.Page - 1) * query.Size).Take(query.Size).ToList();
+    return Reply(new ResponsePagination<ResContactResponseModel> { Code = 200, Message = "OK", Data = data, Page = query.Page, Size = query.Size, TotalCount = found.Count });
 });
 app.MapGet("/v1/res-contact/{id:guid}", (HttpRequest request, Guid id) =>
     Reply(Store(request).TryGetValue(id, out var contact) ? Found(contact) : NotFound(id)));
@@ -56,7 +47,7 @@ app.MapPatch("/v1/res-contact/{id:guid}", (HttpRequest request, Guid id, ResCont
 });
 app.MapDelete("/v1/res-contact/{id:guid}", (HttpRequest request, Guid id) =>
     Reply(Store(request).TryRemove(id, out _) ? new ResponseDelete { Code = 200, Message = "Deleted." } : NotFound(id)));
-app.MapPost("/v1/res-contact/delete/many", (HttpRequest request, List<Guid> ids) =>
+app.MapPost("/v1/res-contact/delete/many", (HttpRequest request, Guid[] ids) =>
     Reply(new ResponseDelete { Code = 200, Message = $"{ids.Count(id => Store(request).TryRemove(id, out _))} deleted." }));
 
 app.Run();
