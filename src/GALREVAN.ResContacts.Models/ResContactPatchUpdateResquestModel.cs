@@ -2,7 +2,6 @@ using System;
 
 namespace GALREVAN.ResContacts.Models
 {
-    // Name, Email or Phone left null is left as it is.
     public class ResContactPatchUpdateResquestModel
     {
         public Guid Id { get; set; }
