@@ -4,6 +4,7 @@ using GALREVAN.BaseContact.Client.Configs;
 using GALREVAN.Framework.Configuration;
 using GALREVAN.Framework.ServiceClient;
 using System;
+using System.Net.Http;
 
 namespace GALREVAN.BaseContact.Client
 {
@@ -20,6 +21,7 @@ namespace GALREVAN.BaseContact.Client
         protected virtual void BuildHttpClient(Guid applicationId)
         {
             var env = GetContactSettings(applicationId);
+            Client = new HttpClient(Handler, false);
             Client.DefaultRequestHeaders.Remove("X-ApplicationId");
             Client.DefaultRequestHeaders.Add("X-ApplicationId", applicationId.ToString());
 

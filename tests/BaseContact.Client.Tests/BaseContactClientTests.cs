@@ -8,6 +8,7 @@ using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Xunit;
@@ -167,11 +168,12 @@ namespace BaseContact.Client.Tests
             var other = Guid.NewGuid();
             var client = Client(($"{_applicationId}:ServiceBaseUrl", _service.Url), ($"{_applicationId}:BasicAuthKey", "Basic a2V5"));
 
-            await client.GetAllContacts(_applicationId, new ResContactQueryModel());
-            await client.GetAllContacts(other, new ResContactQueryModel());
+            var calls = new Task[400];
+            Parallel.For(0, calls.Length, i => calls[i] = client.GetAllContacts(i % 2 == 0 ? _applicationId : other, new ResContactQueryModel()));
+            await Task.WhenAll(calls);
 
-            Assert.Contains($"{_applicationId} Basic a2V5", _service.Requests);
-            Assert.Contains($"{other} Bearer public-key", _service.Requests);
+            Assert.Equal(200, _service.Requests.Count(r => r == $"{_applicationId} Basic a2V5"));
+            Assert.Equal(200, _service.Requests.Count(r => r == $"{other} Bearer public-key"));
         }
     }
 }
