@@ -1,8 +1,10 @@
 using GALREVAN.Framework.ServiceClient.Configs;
+using Microsoft.Extensions.Configuration;
+using GALREVAN.Framework.Configuration;
 
 namespace GALREVAN.BaseContact.Client.Configs
 {
-    public partial class BaseContactServiceSettings : BaseServiceSettings
+    public class BaseContactServiceSettings : BaseServiceSettings
     {
 
         public BaseContactServiceSettings(): base()
