@@ -28,7 +28,7 @@ namespace GALREVAN.BaseContact.Client
             Client.DefaultRequestHeaders.Remove("Authorization");
             if (!string.IsNullOrEmpty(env.BasicAuthKey))
             {
-                Client.DefaultRequestHeaders.Add("Authorization", env.BasicAuthKey ?? "");
+                Client.DefaultRequestHeaders.Add("Authorization", env.BasicAuthKey);
             }
             else
             {

@@ -106,7 +106,7 @@ namespace GALREVAN.BaseContact.Client
 
         public async Task<ResponseDelete> DeleteContacts(Guid applicationId, IEnumerable<Guid> contactIds)
         {
-            var url = BuildUrl(applicationId, baseUrl + $"/delete/many");
+            var url = BuildUrl(applicationId, baseUrl + "/delete/many");
             BuildHttpClient(applicationId);
 
             var content = new StringContent(JsonConvert.SerializeObject(contactIds), Encoding.UTF8, "application/json");
